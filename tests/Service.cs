@@ -46,26 +46,45 @@ namespace Tests
             psi.UseShellExecute = false;
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             Process.Start(psi).WaitForExit();
-            WaitFor(() => IsRunning() && Directory.Exists(No));
+            WaitFor(IsRunning);
         }
 
         /// <summary>
-        /// Sends SIGTERM to the service that mono-service's lock file names, if any, and waits
-        /// until it has ended.
+        /// Sends SIGTERM to the service that mono-service's lock file names, if it is alive, and
+        /// waits until it has ended cleanly, which removes the lock file.
         /// </summary>
         public static void Stop()
         {
-            if (!IsRunning())
+            if (!Directory.Exists("/proc/" + Pid()))
                 return;
-            Process.Start("kill", File.ReadAllText(LOCK_PATH).Trim()).WaitForExit();
-            WaitFor(() => !IsRunning());
+            WaitFor(IsRunning);
+            Process.Start("kill", Pid().ToString()).WaitForExit();
+            WaitFor(() => !File.Exists(LOCK_PATH));
         }
 
+        static int Pid()
+        {
+            try
+            {
+                return int.Parse(File.ReadAllText(LOCK_PATH).Trim());
+            }
+            catch
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// True once the process that the lock file names catches SIGTERM, which mono-service sets
+        /// up only after OnStart has returned: a SIGTERM before that ends it without OnStop and
+        /// leaves the lock file behind, and mono-service then refuses to start again.
+        /// </summary>
         public static bool IsRunning()
         {
             try
             {
-                return !Process.GetProcessById(int.Parse(File.ReadAllText(LOCK_PATH).Trim())).HasExited;
+                string sigCgt = File.ReadAllLines("/proc/" + Pid() + "/status").Single(l => l.StartsWith("SigCgt:")).Substring(7);
+                return (Convert.ToUInt64(sigCgt.Trim(), 16) & (1 << 14)) != 0;
             }
             catch
             {
