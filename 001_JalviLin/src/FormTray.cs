@@ -20,7 +20,8 @@ namespace JalviLin
 
         private void FormTray_FormClosing(object sender, FormClosingEventArgs e)
         {
-
+            // The hidden form is not disposed on Close, so the tray icon is removed here.
+            notifyIcon1.Dispose();
         }
 
         /// <summary>
