@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using JalviLin;
 using NUnit.Framework;
@@ -97,6 +100,81 @@ namespace Tests
             Assert.AreEqual("Cancel", InCopy(service.Dir, ChangeAndCancel));
 
             Assert.AreEqual(before, File.ReadAllText(service.Config));
+        }
+    
+        /// <summary>
+        /// With the service stopped, refreshes the tray's menu, clicks 서비스 시작, waits until the
+        /// service has converted what its input folder holds, refreshes, clicks 서비스 정지, waits
+        /// until the service has ended and refreshes: the menu's Start and Stop states each time.
+        /// </summary>
+        static void ClickStartThenStop()
+        {
+            using (FormTray tray = new FormTray())
+            {
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                ToolStripMenuItem start = (ToolStripMenuItem)typeof(FormTray).GetField("ServiceStartSToolStripMenuItem", flags).GetValue(tray);
+                ToolStripMenuItem stop = (ToolStripMenuItem)typeof(FormTray).GetField("ServiceStopTToolStripMenuItem", flags).GetValue(tray);
+                Func<string> refresh = () =>
+                {
+                    typeof(FormTray).GetMethod("RefreshServiceStatus", flags).Invoke(tray, null);
+                    return start.Enabled + "," + stop.Enabled;
+                };
+
+                string states = refresh();
+                start.PerformClick();
+                Service.WaitFor(Service.IsRunning);
+                Service.WaitFor(() => Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "/new").Length == 0);
+                states += "|" + refresh();
+                stop.PerformClick();
+                Service.WaitFor(() => !File.Exists(Service.LOCK_PATH));
+                AppDomain.CurrentDomain.SetData("result", states + "|" + refresh());
+            }
+        }
+
+        [Test]
+        public void TrayStartsAndStopsTheServiceAndItsMenuFollows()
+        {
+            service = new Service();
+            Service.Jpeg(service.New + "/a.jpg", 30, 10);
+
+            Assert.AreEqual("True,False|False,True|True,False", InCopy(service.Dir, ClickStartThenStop));
+
+            Assert.AreEqual(new[] { new Size(30, 10) }, Service.Pages(service.Tiff + "/a.tiff"));
+        }
+
+        static void Restart()
+        {
+            typeof(FormTray).Assembly.GetType("JalviLin.ServiceManager").GetMethod("Restart").Invoke(null, new object[] { 5 });
+        }
+
+        [Test]
+        public void RestartRunsTheServiceAgainWithTheChangedConfig()
+        {
+            service = new Service("SAVE_ONE_TIFF=True", "USE_GROUP_BY_FILENAME=False");
+            service.Start();
+            File.WriteAllText(service.Config, File.ReadAllText(service.Config).Replace("SAVE_ONE_TIFF=True", "SAVE_ONE_TIFF=False"));
+
+            InCopy(service.Dir, Restart);
+
+            Service.WaitFor(Service.IsRunning);
+            Service.Jpeg(service.New + "/a.jpg", 30, 10);
+            Service.Jpeg(service.New + "/b.jpg", 30, 10);
+            service.WaitForConversion();
+            Assert.AreEqual(new[] { "a.tiff", "b.tiff" }, Directory.GetFiles(service.Tiff).Select(Path.GetFileName).OrderBy(f => f).ToArray());
+        }
+
+        [Test]
+        public void InstallUtilInstallsAndStartsTheService()
+        {
+            service = new Service();
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "/usr/lib/mono/4.5/installutil.exe TiffConverter.exe");
+            psi.UseShellExecute = false;
+            psi.WorkingDirectory = service.Dir;
+            Process installUtil = Process.Start(psi);
+            installUtil.WaitForExit();
+
+            Assert.AreEqual(0, installUtil.ExitCode);
+            Service.WaitFor(Service.IsRunning);
         }
     }
 }
