@@ -68,9 +68,9 @@ namespace Tests
         [Test]
         public void SettingsShowTheConfigAndSaveWhatTheServiceThenReads()
         {
-            service = new Service("SAVE_ONE_TIFF=True", "USE_GROUP_BY_FILENAME=True", "ROTATION=180");
+            service = new Service("SAVE_ONE_TIFF=True", "USE_GROUP_BY_FILENAME=False", "USE_LOG=True", "ROTATION=180");
 
-            Assert.AreEqual("OK|1|True|True|False|" + service.New + "|180", InCopy(service.Dir, ShowAndSave));
+            Assert.AreEqual("OK|1|True|False|True|" + service.New + "|180", InCopy(service.Dir, ShowAndSave));
             Assert.AreEqual("False", service.Read("SAVE_ONE_TIFF"));
             Service.Jpeg(service.New + "/a_1.jpg", 40, 20);
             Service.Jpeg(service.New + "/a_2.jpg", 40, 20);
