@@ -100,6 +100,14 @@ namespace Tests
             WaitFor(() => Directory.GetFiles(New).Length == 0);
         }
 
+        /// <summary>
+        /// The names of the files in the TIFF folder, in order.
+        /// </summary>
+        public string[] Outputs()
+        {
+            return Directory.GetFiles(Tiff).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+        }
+
         public string Read(string key)
         {
             string prefix = key + "=";

@@ -21,11 +21,6 @@ namespace Tests
             Directory.Delete(service.Dir, true);
         }
 
-        string[] Outputs()
-        {
-            return Directory.GetFiles(service.Tiff).Select(Path.GetFileName).OrderBy(f => f).ToArray();
-        }
-
         [Test]
         public void OneTiffTakesEveryJpegInNameOrderAndMovesOtherFilesAside()
         {
@@ -38,7 +33,7 @@ namespace Tests
             service.Start();
             service.WaitForConversion();
 
-            Assert.AreEqual(new[] { "a_2.tiff" }, Outputs());
+            Assert.AreEqual(new[] { "a_2.tiff" }, service.Outputs());
             Assert.AreEqual(new[] { new Size(10, 20), new Size(30, 10), new Size(40, 40) }, Service.Pages(service.Tiff + "/a_2.tiff"));
             Assert.AreEqual(new[] { "notes.txt" }, Directory.GetFiles(service.No).Select(Path.GetFileName).ToArray());
         }
@@ -54,7 +49,7 @@ namespace Tests
             service.Start();
             service.WaitForConversion();
 
-            Assert.AreEqual(new[] { "A12.tiff", "B7.tiff" }, Outputs());
+            Assert.AreEqual(new[] { "A12.tiff", "B7.tiff" }, service.Outputs());
             Assert.AreEqual(new[] { new Size(10, 10), new Size(20, 10) }, Service.Pages(service.Tiff + "/A12.tiff"));
             Assert.AreEqual(new[] { new Size(30, 30) }, Service.Pages(service.Tiff + "/B7.tiff"));
         }
@@ -69,7 +64,7 @@ namespace Tests
             service.Start();
             service.WaitForConversion();
 
-            Assert.AreEqual(new[] { "A12_1.tiff", "A12_2.tiff" }, Outputs());
+            Assert.AreEqual(new[] { "A12_1.tiff", "A12_2.tiff" }, service.Outputs());
             Assert.AreEqual(new[] { new Size(30, 10) }, Service.Pages(service.Tiff + "/A12_2.tiff"));
         }
 

@@ -160,7 +160,7 @@ namespace Tests
             Service.Jpeg(service.New + "/a.jpg", 30, 10);
             Service.Jpeg(service.New + "/b.jpg", 30, 10);
             service.WaitForConversion();
-            Assert.AreEqual(new[] { "a.tiff", "b.tiff" }, Directory.GetFiles(service.Tiff).Select(Path.GetFileName).OrderBy(f => f).ToArray());
+            Assert.AreEqual(new[] { "a.tiff", "b.tiff" }, service.Outputs());
         }
 
         [Test]
