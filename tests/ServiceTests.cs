@@ -81,6 +81,20 @@ namespace Tests
         }
 
         [Test]
+        public void AMissingSourceCountsAsFailedAndTheOthersAreSaved()
+        {
+            service = new Service();
+            Type type = Type.GetType("TiffConverter.Tiff, TiffConverter");
+            object tiff = Activator.CreateInstance(type);
+            Service.Jpeg(service.New + "/b.jpg", 10, 20);
+            type.GetMethod("AddRange").Invoke(tiff, new object[] { new[] { service.New + "/a.jpg", service.New + "/b.jpg" } });
+            type.GetMethod("Save").Invoke(tiff, new object[] { service.Dir + "/out.tiff" });
+
+            Assert.AreEqual(new[] { service.New + "/a.jpg" }, type.GetMethod("GetFailedFiles").Invoke(tiff, null));
+            Assert.AreEqual(new[] { new Size(10, 20) }, Service.Pages(service.Dir + "/out.tiff"));
+        }
+
+        [Test]
         public void StartCompletesConfigAndWritesTheDayLog()
         {
             service = new Service("USE_LOG=true", "ROTATION=abc");

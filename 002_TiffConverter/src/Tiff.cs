@@ -64,13 +64,14 @@ namespace TiffConverter
             {
                 bool success = false;
 
-                using (FileStream fs = new FileStream(f, FileMode.Open, FileAccess.Read))
+                // A source that cannot be opened, such as a missing or locked file, counts as failed.
+                try
                 {
-                    byte[] rawFile = new byte[fs.Length];
-                    fs.Read(rawFile, 0, (int)fs.Length);
-
-                    try
+                    using (FileStream fs = new FileStream(f, FileMode.Open, FileAccess.Read))
                     {
+                        byte[] rawFile = new byte[fs.Length];
+                        fs.Read(rawFile, 0, (int)fs.Length);
+
                         // Decoding from a copy in memory keeps the source file unlocked, so the
                         // service can delete or move it afterwards.
                         using (Image image = Image.FromStream(new MemoryStream(rawFile)))
@@ -115,8 +116,8 @@ namespace TiffConverter
                             }
                         }
                     }
-                    catch { }
                 }
+                catch { }
 
                 if (success)
                     m_successFiles.Add(f);
@@ -253,11 +254,14 @@ namespace TiffConverter
                         if (!(f.ToUpper().EndsWith(@".JPG") || f.ToUpper().EndsWith(@".JPEG")))
                             throw new Exception();
 
+                        // A page whose save failed is released before the next file is tried.
+                        if (bitmap != null)
+                            bitmap.Dispose();
                         bitmap = Image.FromFile(f) as Bitmap;
 
                         EncoderParameters encoderParams = new EncoderParameters(2);
                         encoderParams.Param[0] = new EncoderParameter(myEncoder, (long)EncoderValue.MultiFrame);
-                        encoderParams.Param[1] = new EncoderParameter(myEncoder, (long)EncoderValue.CompressionLZW);
+                        encoderParams.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionLZW);
 
                         bitmap.Save(filename, myImageCodecInfo, encoderParams);
                         firstPage = false;
@@ -281,7 +285,7 @@ namespace TiffConverter
                             {
                                 EncoderParameters encoderParams = new EncoderParameters(2);
                                 encoderParams.Param[0] = new EncoderParameter(myEncoder, (long)EncoderValue.FrameDimensionPage);
-                                encoderParams.Param[1] = new EncoderParameter(myEncoder, (long)EncoderValue.CompressionLZW);
+                                encoderParams.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionLZW);
 
                                 bitmap.SaveAdd(image, encoderParams);
                                 m_successFiles.Add(f);
@@ -297,6 +301,14 @@ namespace TiffConverter
                         m_failedFiles.Add(f);
                     }
                 }
+            }
+
+            // Closes the multi-frame file once a first page was saved.
+            if (!firstPage)
+            {
+                EncoderParameters encoderParams = new EncoderParameters(1);
+                encoderParams.Param[0] = new EncoderParameter(myEncoder, (long)EncoderValue.Flush);
+                bitmap.SaveAdd(encoderParams);
             }
 
             if (bitmap != null)
