@@ -108,6 +108,15 @@ namespace Tests
             return Directory.GetFiles(Tiff).Select(Path.GetFileName).OrderBy(f => f).ToArray();
         }
 
+        /// <summary>
+        /// The messages of today's log, without their times; none while there is no log.
+        /// </summary>
+        public string[] Log()
+        {
+            string path = Dir + "/log/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+            return File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Substring(l.IndexOf("] : ") + 4)).ToArray() : new string[0];
+        }
+
         public string Read(string key)
         {
             string prefix = key + "=";

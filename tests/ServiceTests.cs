@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -78,6 +79,36 @@ namespace Tests
             service.WaitForConversion();
 
             Assert.AreEqual(new[] { new Size(20, 40) }, Service.Pages(service.Tiff + "/a.tiff"));
+        }
+
+        [Test]
+        public void ANewBatchOfTheSameCountWaitsAFullIntervalAfterAConversion()
+        {
+            service = new Service("USE_LOG=True");
+            Service.Jpeg(service.New + "/a.jpg", 10, 10);
+            service.Start();
+            service.WaitForConversion();
+            Service.Jpeg(service.New + "/b.jpg", 10, 10);
+            service.WaitForConversion();
+
+            List<string> log = service.Log().ToList();
+            int converting = log.FindLastIndex(l => l.EndsWith("변환 시작"));
+            Assert.AreEqual(new[] { "대상 : 1개", "대상 : 1개" }, log.GetRange(converting - 2, 2));
+        }
+
+        [Test]
+        public void AFailedSaveLeavesTheFilesAndPollingGoesOn()
+        {
+            service = new Service("USE_LOG=True");
+            service.Start();
+            Directory.Delete(service.Tiff);
+            Service.Jpeg(service.New + "/a.jpg", 10, 10);
+
+            Service.WaitFor(() => service.Log().SkipWhile(l => !l.EndsWith("변환 시작")).Skip(1).Any(l => l.StartsWith("대상")));
+            Directory.CreateDirectory(service.Tiff);
+            service.WaitForConversion();
+
+            Assert.AreEqual(new[] { "a.tiff" }, service.Outputs());
         }
 
         [Test]

@@ -205,23 +205,32 @@ namespace TiffConverter
                     success.Clear();
                     failed.Clear();
 
-                    if (!m_saveOneTiff)
+                    try
                     {
-                        // 여러장의 tiff로 저장
-                        SaveEachTiff(files, success, failed, m_rotation);
-                    }
-                    else
-                    {
-                        if (!m_useGroupByFilename)
+                        if (!m_saveOneTiff)
                         {
-                            // 파일 구분없이 한장의 tiff로 저장
-                            SaveOneTiff(files, success, failed, m_rotation);
+                            // 여러장의 tiff로 저장
+                            SaveEachTiff(files, success, failed, m_rotation);
                         }
                         else
                         {
-                            // 파일 이름으로 구분하여 여러장을 하나의 tiff로 저장
-                            SaveOneTiffWithGroupByFilename(files, success, failed, m_rotation);
+                            if (!m_useGroupByFilename)
+                            {
+                                // 파일 구분없이 한장의 tiff로 저장
+                                SaveOneTiff(files, success, failed, m_rotation);
+                            }
+                            else
+                            {
+                                // 파일 이름으로 구분하여 여러장을 하나의 tiff로 저장
+                                SaveOneTiffWithGroupByFilename(files, success, failed, m_rotation);
+                            }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed save leaves its files in neither list, so they stay in the input
+                        // folder for the next poll.
+                        Log(ex.Message);
                     }
 
                     // 성공한 파일들은 모두 삭제
@@ -229,11 +238,15 @@ namespace TiffConverter
 
                     // 실패한 파일들은 지정 폴더로 이동
                     MoveToFiles(failed.ToArray(), NO_IMAGE_DIR_PATH);
-                }
 
-                // Recorded even after a conversion, so the next poll compares against this batch's
-                // count.
-                oldFileCount = files.Length;
+                    // The converted batch has left the folder, so a new batch of the same count
+                    // still waits one full interval.
+                    oldFileCount = 0;
+                }
+                else
+                {
+                    oldFileCount = files.Length;
+                }
 
                 // 대기
                 for (int i = 0; i < m_pollingTimeSec; i++)
