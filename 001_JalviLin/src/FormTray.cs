@@ -39,6 +39,7 @@ namespace JalviLin
         {
             FormAbout formAbout = new FormAbout();
             formAbout.ShowDialog(this);
+            formAbout.Dispose();
         }
 
         private void ConfigCToolStripMenuItem_Click(object sender, EventArgs e)
@@ -57,6 +58,9 @@ namespace JalviLin
 
                 RefreshServiceStatus();
             }
+
+            // A form shown with ShowDialog is not disposed when it closes.
+            formMain.Dispose();
         }
 
         private void QuitQToolStripMenuItem_Click(object sender, EventArgs e)
