@@ -134,8 +134,7 @@ namespace Tests
 
             Assert.AreEqual(new[] { "1", "True", "False", "True", service.New, service.Tiff, service.No, "0" },
                 new[] { "POLLING_TIME_SEC", "SAVE_ONE_TIFF", "USE_GROUP_BY_FILENAME", "USE_LOG", "NEW_DIR_PATH", "TIFF_DIR_PATH", "NO_IMAGE_DIR_PATH", "ROTATION" }.Select(service.Read));
-            string log = service.Dir + "/log/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
-            Service.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("ROTATION=0"));
+            Service.WaitFor(() => service.Log().Contains("ROTATION=0"));
         }
     }
 }
