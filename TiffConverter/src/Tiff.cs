@@ -32,7 +32,7 @@ namespace TiffConverter
             public byte[] raw;
         }
 
-        ROTATION m_rotation = new ROTATION();
+        ROTATION m_rotation = ROTATION.NONE;
         List<string> m_files = new List<string>();
         List<string> m_successFiles = new List<string>();
         List<string> m_failedFiles = new List<string>();
@@ -140,8 +140,8 @@ namespace TiffConverter
             // write Tiff Header
             // 엔디안 : 18761[LSB] or 19789[MSB]
             if (BitConverter.IsLittleEndian)
-                writer.Write((int)0x2A4949);
-            else writer.Write((int)0x4D4D002A);
+                writer.Write(0x2A4949);
+            else writer.Write(0x4D4D002A);
 
             writer.Write(offset);	//첫 오프셋위치 저장
 
@@ -206,9 +206,9 @@ namespace TiffConverter
                 writer.Write((ushort)8);
                 writer.Write((ushort)8);
                 writer.Write(xres);
-                writer.Write((int)1);
+                writer.Write(1);
                 writer.Write(yres);
-                writer.Write((int)1);
+                writer.Write(1);
                 writer.Write(list[i].raw);
             }
 
